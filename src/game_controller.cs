@@ -238,6 +238,7 @@ public class game_controller : MonoBehaviour
 
     public void show_video_ads(bool is_HARD_reward = false, string refer= "")
     {
+        last_video_reward_type = is_HARD_reward ? TYPE_VIDEO_REWARD.HARD : TYPE_VIDEO_REWARD.SOFT;
         NAdManager.Instance.ShowAdRewardUnity(() =>
         {
             popup_bonus_video();

@@ -129,6 +129,7 @@ public class game_over_GUI : MonoBehaviour {
 
         var popup_obj = resources_controller_v1.load_prefab_CLONE("popup/game_over_GUI_popup", share_GUI.Instance.transform, true);
         var popup = popup_obj.GetComponent<game_over_GUI>();
+        social_share_GUI.share_txt = share_txt;
 
         // A win with fewer than 3 stars shows Next instead of Replay. Both buttons call Replay.
         bool is_next = is_win && stars < 3;

@@ -23,10 +23,9 @@ public class helper : MonoBehaviour
     /// </summary>
     public static int random(int min, int max)
     {
-        // Range(int,int) excludes its upper bound, so this draws from min-1 to max inclusive; the
-        // clamps below fold min-1 onto min, making min about twice as likely as each other value.
-        // Example: random(1,3) draws 0..3, returning 1 for 0 and 1.
-        int result = UnityEngine.Random.Range(min - 1, max + 1);
+        // Range(int,int) excludes its upper bound, so this draws from min to max inclusive, each
+        // value alike. Example: random(1,3) draws 1..3.
+        int result = UnityEngine.Random.Range(min, max + 1);
         if (result > max)
         {
             result = max;

@@ -30,7 +30,6 @@ public class level_GUI : popup_core
 	// Start is called before the first frame update
 	void Start()
 	{
-		init_popup();
 	}
 
 	// Update is called once per frame
@@ -97,8 +96,7 @@ public class level_GUI : popup_core
 	{
 		GameObject go = resources_controller_v1.load_prefab_CLONE("popup/level_popup", helper.GUI.transform, false);
 		level_GUI script = go.GetComponent<level_GUI>();
-		// init_popup runs here and again in Start, so text and listeners are set twice;
-		// RemoveAllListeners keeps the button to a single handler.
+		// init_popup runs once per opening, here; the first call marks the level-up as seen.
 		script.init_popup();
 		script.show(true);
 		script.gameObject.transform.SetAsFirstSibling();

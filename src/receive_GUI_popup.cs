@@ -114,7 +114,7 @@ public class receive_GUI_popup : popup_core
         }
 
         // With both indexes negative, a null AudioSource is still passed on.
-        StartCoroutine(SoundManager.Instance.play_scale_delay(audio_source, play_scale, time_delay_sound));
+        SoundManager.Instance.StartCoroutine(SoundManager.Instance.play_scale_delay(audio_source, play_scale, time_delay_sound));
         
     }
 
