@@ -26,7 +26,7 @@ public class effect_fade_v1 : MonoBehaviour {
             return;
         }
         helper.reset_full_alpha(gameObject);
-        enabled = false;
+        Destroy(this);
     }
 
     void set_alpha(float alpha) {
