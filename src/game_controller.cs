@@ -332,8 +332,8 @@ public class game_controller : MonoBehaviour
         analytics_v3.log("game_over", "failed", reason_failed.Replace(" ", "_"));
     }
 
-    private float last_time_wing_level_1 = 0;
-    private float last_time_wing_level_2 = 0;
+    private float last_time_wing_level_1 = -WING_TIME_DURATION;
+    private float last_time_wing_level_2 = -WING_TIME_DURATION;
 
     private const float WING_TIME_DURATION = 2f;
 
