@@ -2,10 +2,11 @@
 // runs frames of 0.1 s of game time while it reads commands from standard input, one a line:
 //   click NAME             presses the Button of the active object named NAME
 //   TYPE.METHOD [ARG...]   calls that public method, static or on the live TYPE component
+//   TYPE.FIELD VALUE       sets that public static field (what the race's own code would set)
 //   wait SECONDS           runs frames for that much game time
 //   quit                   saves PlayerPrefs and exits (so does the end of input)
 // After each frame it prints each active Text whose content changed, as `path: text`, and each
-// popup or button that has come into view, as `shown: path`.
+// popup (an object on the GUI's top level) or button that has come into view, as `shown: path`.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -19,7 +20,7 @@ using UnityEngine.UI;
 public static class Program
 {
     const float STEP = 0.1f;
-    static readonly Dictionary<string, string> shown_texts = new Dictionary<string, string>();
+    static readonly Dictionary<Text, string> shown_texts = new Dictionary<Text, string>();
     static HashSet<GameObject> shown_objects = new HashSet<GameObject>();
 
     public static void Main()
@@ -77,6 +78,12 @@ public static class Program
         var method = type.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance)
             .FirstOrDefault(m => m.Name == words[0].Substring(dot + 1) && m.GetParameters().Length >= args.Length
                 && m.GetParameters().Skip(args.Length).All(p => p.IsOptional));
+        var field = type.GetField(words[0].Substring(dot + 1), BindingFlags.Public | BindingFlags.Static);
+        if (method == null && field != null && args.Length == 1)
+        {
+            field.SetValue(null, convert(args[0], field.FieldType));
+            return;
+        }
         if (method == null) throw new Exception("no method " + words[0] + " taking " + args.Length + " arguments");
         object target = null;
         if (!method.IsStatic)
@@ -100,13 +107,13 @@ public static class Program
     {
         Host.Frame(STEP);
         var now_shown = new HashSet<GameObject>(UnityEngine.Object.FindObjectsOfType<Button>().Select(b => b.gameObject)
-            .Concat(UnityEngine.Object.FindObjectsOfType<popup_core>().Select(p => p.gameObject)));
+            .Concat(UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent != null && t.parent.GetComponent<share_GUI>() != null).Select(t => t.gameObject)));
         foreach (var go in now_shown.Where(g => !shown_objects.Contains(g))) Console.WriteLine("shown: " + path(go));
         shown_objects = now_shown;
         foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>())
         {
-            if (shown_texts.TryGetValue(path(text.gameObject), out var old) && old == text.text) continue;
-            shown_texts[path(text.gameObject)] = text.text;
+            if (shown_texts.TryGetValue(text, out var old) && old == text.text) continue;
+            shown_texts[text] = text.text;
             Console.WriteLine(path(text.gameObject) + ": " + text.text);
         }
     }

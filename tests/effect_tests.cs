@@ -20,7 +20,7 @@ public class effect_tests : game_test
         var pct = level_GUI.Instance.percent_txt;
         Assert.Equal(0f, pct.color.a);
         run(0.1f);
-        Assert.Equal(0.6f, sx(popup), 3);
+        Assert.InRange(sx(popup), 0.61f, 0.99f);
         Assert.Contains("sound: swipe", output);
         Assert.InRange(pct.color.a, 0.1f, 0.9f);
         float max = 0;

@@ -146,15 +146,15 @@ public class race_tests : game_test
     [Fact]
     public void start_game_loads_the_selected_level_with_sound_loading_and_analytics()
     {
-        int loading = 0;
-        Resources.Register("popup/loading_GUI", () => { loading++; var g = new GameObject("loading_GUI"); g.SetActive(false); return g; });
         GameManager.selected_level = 2;
         vehicle_selector.selected_vehicle = 1;
         home_later_start();
         Assert.True(UpgradeCar.is_fist_time_play);
         click("play_btn");
+        run(0.1f);
+        Assert.NotNull(find("loading_GUI"));
+        run(0.1f);
         Assert.Equal("Level2", SceneManager.GetActiveScene().name);
-        Assert.Equal(1, loading);
         Assert.Contains("sound: car_engine", output);
         Assert.Contains("analytics: play/level/2", output);
         Assert.Contains("analytics: play/vehicle/1", output);
@@ -231,6 +231,7 @@ public class race_tests : game_test
         run(1f);
         Assert.Equal("150", over.soft_txt.text);
         click("next_btn");
+        run(0.2f);
         Assert.Equal("Level1", SceneManager.GetActiveScene().name);
         Assert.Null(find("game_over_GUI_popup"));
     }
@@ -254,6 +255,7 @@ public class race_tests : game_test
         Assert.Equal("RETRY", over.replay_btn_txt.text);
         Assert.False(over.next_btn.gameObject.activeSelf);
         click("home_btn");
+        run(0.2f);
         Assert.Equal("Home", SceneManager.GetActiveScene().name);
     }
 

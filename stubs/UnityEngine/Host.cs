@@ -17,18 +17,31 @@ namespace UnityEngine
             Time.deltaTime = step * Time.timeScale;
             Time.time += Time.deltaTime;
             World.frame++;
+            if (SceneManagement.SceneManager.pending != null && World.frame >= SceneManagement.SceneManager.pending_frame)
+            {
+                string scene = SceneManagement.SceneManager.pending;
+                SceneManagement.SceneManager.pending = null;
+                SceneManagement.SceneManager.LoadScene(scene);
+            }
 
+            // Start runs for those not started yet, those that their Start added included.
             var list = new List<MonoBehaviour>();
+            for (bool is_new = true; is_new; )
+            {
+                is_new = false;
+                foreach (var g in World.All())
+                    if (g.activeInHierarchy)
+                        foreach (var c in g.components.ToArray())
+                            if (c is MonoBehaviour mb && !mb.started && mb.isActiveAndEnabled)
+                            {
+                                mb.started = true;
+                                is_new = true;
+                                if (World.Call(mb, "Start") is IEnumerator routine && mb.isActiveAndEnabled) mb.StartCoroutine(routine);
+                            }
+            }
             foreach (var g in World.All())
                 if (g.activeInHierarchy)
                     foreach (var c in g.components) if (c is MonoBehaviour mb) list.Add(mb);
-
-            foreach (var mb in list)
-                if (!mb.started && mb.isActiveAndEnabled)
-                {
-                    mb.started = true;
-                    if (World.Call(mb, "Start") is IEnumerator routine && mb.isActiveAndEnabled) mb.StartCoroutine(routine);
-                }
             foreach (var mb in list) if (mb.started && mb.isActiveAndEnabled) World.Call(mb, "Update");
 
             foreach (var c in World.coroutines.ToArray())
@@ -54,6 +67,7 @@ namespace UnityEngine
         public static void Reset()
         {
             World.Reset();
+            SceneManagement.SceneManager.pending = null;
             Resources.cache.Clear();
             PlayerPrefs.Reset();
             Time.Reset();

@@ -4,10 +4,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    // Scenes load at once here, so the operation is already done.
+    // The scene loads at the start of the second frame after the call.
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone => true;
     }
 }
 
@@ -40,10 +39,16 @@ namespace UnityEngine.SceneManagement
             foreach (var r in build() ?? new GameObject[0]) if (r) r.SetActive(true);
         }
 
+        // Loads at the start of the second frame after the call, so what the caller shows meanwhile (a
+        // loading popup) is seen for a frame.
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
-            LoadScene(sceneName);
+            pending = sceneName;
+            pending_frame = World.frame + 2;
             return new AsyncOperation();
         }
+
+        internal static string pending;
+        internal static int pending_frame;
     }
 }
