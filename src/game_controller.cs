@@ -55,6 +55,14 @@ public class game_controller : MonoBehaviour
 
         // Requires share_GUI.Instance to exist, because the video button is parented under it.
         Instance.init_btn_video_share();
+
+        // Each later Home scene gets the same: the gift clock and a video button of its own.
+        UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) =>
+        {
+            if (home_GUI.Instance == null) return;
+            device.begin_async();
+            init_btn_video_share();
+        };
     }
 
     void Update()
@@ -187,10 +195,11 @@ public class game_controller : MonoBehaviour
     {
         GameObject g = resources_controller_v1.load_prefab_CLONE("video_btn_sign", share_GUI.Instance.transform, false);
         btn_video = g.GetComponent<Button>();
+        is_init_video_ads = false;
     }
 
     /// <summary>
-    /// The click listener is attached only once, and the button starts hidden. While the button is
+    /// The click listener is attached once to each button, and the button starts hidden. While the button is
     /// hidden, ad readiness is polled every beat_time seconds (2). Once the button is shown,
     /// polling stops.
     /// </summary>

@@ -22,4 +22,21 @@ public class start_tests : game_test
         Assert.Single(Object.FindObjectsOfType<game_controller>());
         Assert.Null(find("first_bonus_GUI"));
     }
+
+    [Fact]
+    public void back_home_after_race_gets_its_own_video_button_and_gift_button_again()
+    {
+        home_later_start();
+        load("Level0");
+        Assert.Null(find("video_btn_sign"));
+        racing_controller.Home();
+        run(0.3f);
+        Assert.Equal("Home", SceneManager.GetActiveScene().name);
+        Assert.True(home_GUI.Instance.gift_btn.activeSelf);
+        run(2f);
+        Assert.Single(Object.FindObjectsOfType<UnityEngine.UI.Button>(), b => b.name.StartsWith("video_btn_sign"));
+        click("video_btn_sign");
+        Assert.Contains("Advertisement: shows video", output);
+        Assert.NotNull(find("receive_GUI"));
+    }
 }

@@ -63,11 +63,12 @@ namespace UnityEngine
         }
 
         // Destroys every object (kept ones and prefab assets too) and clears PlayerPrefs (and its file),
-        // Time, the prefab cache, the active scene name, the device table and a set system language.
+        // Time, the prefab cache, the active scene name, a pending scene load and the sceneLoaded handlers,
+        // the device table and a set system language.
         public static void Reset()
         {
             World.Reset();
-            SceneManagement.SceneManager.pending = null;
+            SceneManagement.SceneManager.Reset();
             Resources.cache.Clear();
             PlayerPrefs.Reset();
             Time.Reset();

@@ -17,8 +17,13 @@ namespace UnityEngine.SceneManagement
         public string name { get; internal set; }
     }
 
+    public enum LoadSceneMode { Single, Additive }
+
     public static class SceneManager
     {
+        // Raised once a loaded scene's objects are awake, before they start.
+        public static event UnityEngine.Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
+
         static readonly Dictionary<string, Func<GameObject[]>> scenes = new Dictionary<string, Func<GameObject[]>>();
 
         // Host control (the scene data is built in code): build returns the scene's root objects,
@@ -37,6 +42,7 @@ namespace UnityEngine.SceneManagement
             foreach (var r in World.roots.ToArray()) if (!r.keep) Object.Destroy(r);
             World.scene = sceneName;
             foreach (var r in build() ?? new GameObject[0]) if (r) r.SetActive(true);
+            sceneLoaded?.Invoke(GetActiveScene(), LoadSceneMode.Single);
         }
 
         // Loads at the start of the second frame after the call, so what the caller shows meanwhile (a
@@ -47,6 +53,8 @@ namespace UnityEngine.SceneManagement
             pending_frame = World.frame + 2;
             return new AsyncOperation();
         }
+
+        internal static void Reset() { pending = null; sceneLoaded = null; }
 
         internal static string pending;
         internal static int pending_frame;
