@@ -12,6 +12,7 @@ public class effect_rotate : MonoBehaviour {
     private float time_begin;
     private float amount_change;
     private float amount_rotate_per_beat;
+    private float angle_current;
     public float angle_begin;
     public bool is_reverse;
 
@@ -26,6 +27,7 @@ public class effect_rotate : MonoBehaviour {
         float different = angle_end - angle_begin;
         amount_rotate_per_beat = different / amount_change;
 
+        angle_current = angle_begin;
         gameObject.transform.eulerAngles = new Vector3(0, 0, angle_begin);
     }
 
@@ -35,10 +37,11 @@ public class effect_rotate : MonoBehaviour {
         if (is_ok) {
             time = Time.time;
             gameObject.transform.eulerAngles += new Vector3(0, 0, amount_rotate_per_beat);
+            angle_current += amount_rotate_per_beat;
 
-            // eulerAngles.z reads back in the range 0 to 360. is_reverse must match the direction
-            // of the sweep for the stop test to fire.
-            bool is_rotate_ok = is_reverse ? gameObject.transform.eulerAngles.z < angle_end : gameObject.transform.eulerAngles.z > angle_end;
+            // The swept angle is counted here, since eulerAngles.z reads back in the range 0 to 360.
+            // is_reverse must match the direction of the sweep for the stop test to fire.
+            bool is_rotate_ok = is_reverse ? angle_current < angle_end : angle_current > angle_end;
             if (is_rotate_ok) {
                 Destroy(gameObject.GetComponent<effect_rotate>());
             }

@@ -102,23 +102,20 @@ public class game_over_GUI : MonoBehaviour {
             // new record gives 0.015 * 0.5 * 2 = 0.015.
             soft_get = 0.015f * game_play_controller.percent_complete * new_record_multi;
             type = 1;
-            money_gain_get = (soft_get * 24000);
         }
         else {
             exp_get = 0.005f;
             soft_get = 0.005f * game_play_controller.percent_complete * new_record_multi;
             type = 0;
         }
+        money_gain_get = (exp_get * 24000);
 
         var soft_usd = soft_get * money_controller.RATE_usd_SOFT_currency_with_coin_gain();
         money_controller.balance_SOFT += soft_usd;
 
         receive_GUI_popup.load(message_for_popup, 0, -1, soft_usd, type, money_gain_get, exp_get, null, true);
 
-        if (is_win) {
-            // Exp is saved only on a win, and soft_get is passed as the exp amount.
-            money_controller.save_exp(soft_get);
-        }
+        money_controller.save_exp(exp_get);
     }
 
     /// <summary>

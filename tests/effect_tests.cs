@@ -97,10 +97,14 @@ public class effect_tests : game_test
         Assert.Equal(46.8f, z(go), 2);
         Assert.Null(go.GetComponent<effect_rotate>());
         var r = go.AddComponent<effect_rotate>();
-        r.angle_begin = 90; r.angle_end = 10; r.is_reverse = true;
+        r.angle_begin = 20; r.angle_end = -20; r.is_reverse = true;
         Host.Run(1f, 0.03f);
-        Assert.Equal(6.8f, z(go), 2);
+        Assert.InRange(z(go), -21.7f, -19.9f);
         Assert.Null(go.GetComponent<effect_rotate>());
+        r = go.AddComponent<effect_rotate>();
+        r.angle_begin = -30; r.angle_end = 10;
+        Host.Run(1f, 0.03f);
+        Assert.InRange(z(go), 9.9f, 11.7f);
 
         go.AddComponent<effect_slow>().slow_percent = 0.5f;
         run(1.9f);

@@ -195,13 +195,13 @@ public class race_tests : game_test
     public void game_over_win_shows_result_then_chest_pays_and_share_and_next_work()
     {
         int ads = game_controller.count_interstitial;
-        var over = race_over(0, 1000, true);
+        var over = race_over(0, 2000, true);
         Assert.True(over.WIN_GROUP.activeSelf && !over.FAILED_GROUP.activeSelf);
         string share = social_share_GUI.GetMessage();
         Assert.StartsWith("YOU WIN! ", share);
-        Assert.EndsWith(" 1000", share);
+        Assert.EndsWith(" 2000", share);
         Assert.Contains(over.message_win_txt.text, share.ToUpper());
-        Assert.Equal("1000m", over.distance_txt.text);
+        Assert.Equal("2000m", over.distance_txt.text);
         Assert.True(over.record_txt.gameObject.activeSelf);
         Assert.Equal(2, over.stars_3_.stars.Count(s => s.activeSelf));
         Assert.Contains("sound: win_male x1", output);
@@ -214,8 +214,9 @@ public class race_tests : game_test
         Assert.False(over.chest_group.activeSelf);
         run(1.5f);
         click("chest_img_win");
-        Assert.Equal(150, money_controller.balance_SOFT, 3);
+        Assert.Equal(300, money_controller.balance_SOFT, 3);
         Assert.Equal(0.015f, money_controller.exp_usd, 5);
+        Assert.Equal("360", text("exp_amount_txt"));
         Assert.Equal(over.message_win_txt.text + " (New Record x2)", text("message_txt"));
         Assert.Null(find("open_chest_btn"));
         Assert.True(over.next_btn.gameObject.activeSelf && !over.replay_btn.gameObject.activeSelf);
@@ -229,7 +230,7 @@ public class race_tests : game_test
         Assert.True(over.button_container.activeSelf && over.BgWin.activeSelf && !over.SearchBox.activeSelf);
         click("ok_btn");
         run(1f);
-        Assert.Equal("150", over.soft_txt.text);
+        Assert.Equal("300", over.soft_txt.text);
         click("next_btn");
         run(0.2f);
         Assert.Equal("Level1", SceneManager.GetActiveScene().name);
@@ -237,7 +238,7 @@ public class race_tests : game_test
     }
 
     [Fact]
-    public void game_over_failed_pays_coins_once_without_exp_and_home_returns()
+    public void game_over_failed_pays_coins_and_exp_once_and_home_returns()
     {
         var over = race_over(500, 400, false);
         Assert.True(over.FAILED_GROUP.activeSelf && !over.WIN_GROUP.activeSelf);
@@ -250,7 +251,8 @@ public class race_tests : game_test
         Assert.True(over.chest_img_failed.activeSelf && !over.chest_img_win.activeSelf);
         click("open_chest_btn");
         Assert.Equal(10, money_controller.balance_SOFT, 3);
-        Assert.Equal(0f, money_controller.exp_usd);
+        Assert.Equal(0.005f, money_controller.exp_usd, 5);
+        Assert.Equal("120", text("exp_amount_txt"));
         Assert.Null(find("chest_img_failed"));
         Assert.Equal("RETRY", over.replay_btn_txt.text);
         Assert.False(over.next_btn.gameObject.activeSelf);
