@@ -45,7 +45,7 @@ public class vip_GUI : popup_core
 		// Set before cloning, so the flag is in place when the popup's Awake and Start run.
 		VIP_controller.is_open_from_gift = is_open_from_gift;
 		GameObject obj = resources_controller_v1.load_prefab_CLONE("popup/vip_GUI", share_GUI.Instance.transform, false);
-		vip_GUI com = obj.GetComponent<vip_GUI>() as vip_GUI;
+		vip_GUI com = obj.GetComponent<vip_GUI>();
 		com.init();
 		com.show(true);
 	}

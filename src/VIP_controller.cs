@@ -10,7 +10,7 @@ public class VIP_controller : MonoBehaviour {
 		get
 		{
 			// Stored as 1 or 0, and a missing key reads as not bought.
-			return PlayerPrefs.GetInt("vip_bought", 0) == (int) 1;
+			return PlayerPrefs.GetInt("vip_bought", 0) == 1;
 		}
 		set
 		{

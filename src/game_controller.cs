@@ -275,7 +275,7 @@ public class game_controller : MonoBehaviour
             double buck_unit = us * money_controller.RATE_usd_SOFT_currency_with_coin_gain();  
             money_controller.balance_SOFT += buck_unit;
             
-            receive_GUI_popup.load(helper.Capitalize(string_localized.reward() + " video"), 0, -1, (double)buck_unit, 0, 2400f, 0.1f, null, true);
+            receive_GUI_popup.load(helper.Capitalize(string_localized.reward() + " video"), 0, -1, buck_unit, 0, 2400f, 0.1f, null, true);
             money_controller.save_exp(0.1f);
         }
 

@@ -230,16 +230,16 @@ public class helper : MonoBehaviour
     {
         switch (direction)
         {
-            case 1:
+            case SHIFT_LEFT:
                 return new Vector3(position.x - distance, position.y, position.z);
 
-            case 2:
+            case SHIFT_RIGHT:
                 return new Vector3(position.x + distance, position.y, position.z);
 
-            case 3:
+            case SHIFT_TOP:
                 return new Vector3(position.x, position.y + distance, position.z);
 
-            case 4:
+            case SHIFT_BOTTOM:
                 return new Vector3(position.x, position.y - distance, position.z);
 
             default:
@@ -371,19 +371,16 @@ public class helper : MonoBehaviour
     {
         get
         {
-            bool result = false;
-            return result;
+            return false;
         }
     }
     public static bool is_android
     {
         get
         {
-            bool result = false;
-        // This build always reports Android, and is_ios and is_editor always report false, so
-        // LOG_EDITOR never prints.
-        result = true;
-        return result;
+            // This build always reports Android, and is_ios and is_editor always report false, so
+            // LOG_EDITOR never prints.
+            return true;
         }
     }
 
@@ -391,8 +388,7 @@ public class helper : MonoBehaviour
     {
         get
         {
-            bool result = false;
-            return result;
+            return false;
         }
     }
 
@@ -400,8 +396,6 @@ public class helper : MonoBehaviour
     {
         get
         {
-            bool result = false;
-
             // Calls into Android Java; reads the device's Build manufacturer and model.
             AndroidJavaClass clazz = new AndroidJavaClass("android.os.Build");
             string manufacturer = clazz.GetStatic<string>("MANUFACTURER");
@@ -412,9 +406,7 @@ public class helper : MonoBehaviour
             // case-insensitively.
             bool check_ok_2 = model.ToLower().Contains("AFT".ToLower()) || model.ToLower().Contains("KF".ToLower());
 
-            result = true && check_ok_1 && check_ok_2;
-
-            return result;
+            return check_ok_1 && check_ok_2;
         }
     }
 
