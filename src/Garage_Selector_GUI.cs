@@ -132,13 +132,13 @@ public class garage_selector_GUI : MonoBehaviour
 
             total_price += _item[i].price_usd;
             
-            bool _IS = n == 0;
+            bool is_lock = n == 0;
             // "car" shows for unlocked slots and "car (1)" for locked ones.
-            GameObject _g0 = helper.get_child(_item[i].lockMask.transform.parent.gameObject, "car");
-            GameObject _g1 = helper.get_child(_item[i].lockMask.transform.parent.gameObject, "car (1)");
+            GameObject car_obj = helper.get_child(_item[i].lockMask.transform.parent.gameObject, "car");
+            GameObject car_locked_obj = helper.get_child(_item[i].lockMask.transform.parent.gameObject, "car (1)");
 
-            _g0.SetActive(!_IS);
-            _g1.SetActive(_IS);
+            car_obj.SetActive(!is_lock);
+            car_locked_obj.SetActive(is_lock);
         }//for
 
         helper.LOG_EDITOR(prefix + " COST: $" + total_price);

@@ -81,18 +81,18 @@ public class effect_earning_controller : MonoBehaviour {
             else {
                 effect = resources_controller_v1.load_prefab_CLONE(path_prefab, effect_earning_container.transform, true);
             }
-            var effect_coins_text_ = effect.GetComponent<effect_earning>();
-            effect_coins_text_.type = type;
-            effect_coins_text_.count_use = 1;
-            effect_coins_text_.name = effect_coins_text_.ToString();
+            var effect_earning_new = effect.GetComponent<effect_earning>();
+            effect_earning_new.type = type;
+            effect_earning_new.count_use = 1;
+            effect_earning_new.name = effect_earning_new.ToString();
             result.Add(effect);
 
             // The first new effect was created above, so the loop makes the remaining
             // amount_instatiate - 1. For example, amount 5 with 2 reused gives 1 + 2 new clones.
             for (int i = 0; i < amount_instatiate - 1; i++) {
                 var other_effect = Instantiate(effect, effect_earning_container.transform);
-                var effect_coins_text_other = other_effect.GetComponent<effect_earning>();
-                effect_coins_text_other.name = effect_coins_text_other.ToString();
+                var effect_earning_other = other_effect.GetComponent<effect_earning>();
+                effect_earning_other.name = effect_earning_other.ToString();
                 result.Add(other_effect);
             }
         }

@@ -87,7 +87,7 @@ public class game_over_GUI : MonoBehaviour {
 
         float exp_get = 0;
         float soft_get = 0;
-        float money_gain_get = 0;
+        float exp_shown = 0;
 
         float new_record_multi = 1;
         // A new record doubles soft currency only, not exp.
@@ -108,12 +108,12 @@ public class game_over_GUI : MonoBehaviour {
             soft_get = 0.005f * game_play_controller.percent_complete * new_record_multi;
             type = 0;
         }
-        money_gain_get = (exp_get * 24000);
+        exp_shown = exp_get * 24000;
 
-        var soft_usd = soft_get * money_controller.RATE_usd_SOFT_currency_with_coin_gain();
-        money_controller.balance_SOFT += soft_usd;
+        var soft_coins = soft_get * money_controller.RATE_usd_SOFT_currency_with_coin_gain();
+        money_controller.balance_SOFT += soft_coins;
 
-        receive_GUI_popup.load(message_for_popup, 0, -1, soft_usd, type, money_gain_get, exp_get, null, true);
+        receive_GUI_popup.load(message_for_popup, 0, -1, soft_coins, type, exp_shown, exp_get, null, true);
 
         money_controller.save_exp(exp_get);
     }

@@ -49,11 +49,11 @@ public class video_btn_popup_obj : MonoBehaviour {
 	/// Adds the component at runtime; its Start fetches the game_controller before the first Update
 	/// polls it.
 	/// </summary>
-	public static void init(GameObject parent, GameObject video_btn_data, bool is_life_reward_data = false, string analytics_refer = "")
+	public static void init(GameObject parent, GameObject video_btn_data, bool is_HARD_reward_data = false, string analytics_refer = "")
 	{
 		parent.AddComponent<video_btn_popup_obj>();
 		parent.GetComponent<video_btn_popup_obj>().video_btn = video_btn_data;
-		parent.GetComponent<video_btn_popup_obj>().is_HARD_reward = is_life_reward_data;
+		parent.GetComponent<video_btn_popup_obj>().is_HARD_reward = is_HARD_reward_data;
 		parent.GetComponent<video_btn_popup_obj>().analytics_refer = analytics_refer;
 	}
 
